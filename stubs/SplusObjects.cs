@@ -27,7 +27,7 @@ namespace Crestron.Logos.SplusObjects
 
         internal static void RunAll(List<InputChangeHandlerWrapper> handlers)
         {
-            foreach (InputChangeHandlerWrapper wrapper in handlers.ToArray())
+            foreach (InputChangeHandlerWrapper wrapper in handlers)
                 wrapper.handler(new SignalEventArgs());
         }
     }
